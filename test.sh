@@ -15,7 +15,7 @@ run()
     http_proxy=http://localhost:$1 mono src/bin/Debug/net48/AgentDynamicSetup.exe "$2"
 }
 check "companies of a login" "$(run 8123 alice)" "$(printf '101\tAlpha Foods\n102\tBeta Tools')"
-check "server down gives an empty list" "$(run 8124 alice; echo "exit $?")" "exit 0"
+check "server down is an error" "$(run 8124 alice 2> /dev/null || echo failed)" "failed"
 kill -- -$server
 echo "$passed passed, $failed failed"
 [ $failed == 0 ]

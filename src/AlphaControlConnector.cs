@@ -18,7 +18,7 @@ namespace AgentDynamicSetup
             try
             {
                 string encryptedString = "http://acontrol.galromex.example/Handlers/ACWebHandler.ashx?GetCompaniesByID=&u=" + encryptedID;
-                WebClient c = new WebClient();
+                WebClient c = null;
                 try
                 {
                     c = new WebClient();
@@ -30,10 +30,16 @@ namespace AgentDynamicSetup
                 }
                 catch
                 {
+                    throw;
+                }
+                finally
+                {
+                    c.Dispose();
                 }
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return myDic;
