@@ -17,12 +17,12 @@ namespace AgentDynamicSetup
 
             try
             {
-                string encryptedString = "http://acontrol.galromex.example/Handlers/ACWebHandler.ashx?GetCompaniesByID=&u=" + encryptedID;
+                string url = "http://acontrol.galromex.example/Handlers/ACWebHandler.ashx?GetCompaniesByID=&u=" + encryptedID;
                 WebClient c = null;
                 try
                 {
                     c = new WebClient();
-                    string retVal = c.DownloadString(encryptedString);
+                    string retVal = c.DownloadString(url);
                     MemoryStream ms = new MemoryStream(Convert.FromBase64String(retVal));
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.Binder = new CompanyDictionaryBinder();
