@@ -28,10 +28,6 @@ namespace AgentDynamicSetup
                     bf.Binder = new CompanyDictionaryBinder();
                     myDic = bf.Deserialize(ms) as Dictionary<string, string>;
                 }
-                catch
-                {
-                    throw;
-                }
                 finally
                 {
                     c.Dispose();
