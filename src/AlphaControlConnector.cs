@@ -18,10 +18,9 @@ namespace AgentDynamicSetup
             try
             {
                 string url = "http://acontrol.galromex.example/Handlers/ACWebHandler.ashx?GetCompaniesByID=&u=" + encryptedID;
-                WebClient c = null;
+                WebClient c = new WebClient();
                 try
                 {
-                    c = new WebClient();
                     string retVal = c.DownloadString(url);
                     MemoryStream ms = new MemoryStream(Convert.FromBase64String(retVal));
                     BinaryFormatter bf = new BinaryFormatter();
